@@ -1,0 +1,16 @@
+/*
+ * A MonoBehaviour whose Start and Update do nothing.
+ */
+using UnityEngine;
+
+public class hitests : MonoBehaviour {
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
