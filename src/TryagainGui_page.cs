@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using NewPlayArea;
 
 public class TryagainGui_page : MonoBehaviour
 {
@@ -59,7 +58,7 @@ public class TryagainGui_page : MonoBehaviour
 
 		fromfail = true;
 
-		fbBtns = GUIItils.FindAndFit ("facebooks");
+		fbBtns = GUIUtils.FindAndFit ("facebooks");
 
 		showupgradefromtry = false;
 
@@ -76,7 +75,7 @@ public class TryagainGui_page : MonoBehaviour
 		MoreGui.pixelInset = new Rect (0, Screen.height/200, Screen.width / 15, Screen.width / 15);
 
 		
-		UpgradeNoww = GUIItils.FindAndFit ("upragdebtn");
+		UpgradeNoww = GUIUtils.FindAndFit ("upragdebtn");
 
 
 		GameObject.Find ("DistanceText").GetComponent<AudioSource> ().Play ();

@@ -107,7 +107,7 @@ public class UpgradeGui_page : carPaint
 		UpgradeRims.pixelInset=new Rect(0,0,Screen.width/7,Screen.height/8);
 		UpgradeVinyls.pixelInset=new Rect(0,0,Screen.width/7,Screen.height/8);
 		
-		Store1s=GUIItils.FindAndFit("Store1s");
+		Store1s=GUIUtils.FindAndFit("Store1s");
 		
 		 UpgradeNext.pixelInset=new Rect(0,0,Screen.width/9,Screen.height/15);
 		 UpgradePrev.pixelInset=new Rect(0,0,Screen.width/9,Screen.height/15);
@@ -126,11 +126,12 @@ public class UpgradeGui_page : carPaint
 		AvailMoney.pixelInset=new Rect(0,0,Screen.width/5,Screen.height/5.8f);
 		CostMoney.pixelInset=new Rect(0,0,Screen.width/5,Screen.height/5.8f);
 		
-		board=  GUIItils.FindAndFit("backgroundPop");
-		close=  GUIItils.FindAndFit("cloadPopup");
+		board=  GUIUtils.FindAndFit("backgroundPop");
+		close=  GUIUtils.FindAndFit("cloadPopup");
+		buyButton=  GUIUtils.FindAndFit("buyButton");
 		
-		Unlockboard=  GUIItils.FindAndFit("unlockbackgroundPop");
-		Unlockclose=  GUIItils.FindAndFit("unlockedcloadPopup");
+		Unlockboard=  GUIUtils.FindAndFit("unlockbackgroundPop");
+		Unlockclose=  GUIUtils.FindAndFit("unlockedcloadPopup");
 		
 		
 		buyPopupGroup.SetActive(false);

@@ -52,6 +52,11 @@ public class JControlledCar : JCar {
 		if(currentlevel==1)
 		{
 					tiltcontrol=GameObject.Find("gamecontrols").guiTexture;
+					tapshoot=GameObject.Find("tapshoot").guiTexture;
+					tapzoom=GameObject.Find("tapzoom").guiTexture;
+					destoyproceed=GameObject.Find("destoyproceed").guiTexture;
+					welldone=GameObject.Find("welldone").guiTexture;
+					stopproceed=GameObject.Find("stopproceed").guiTexture;
 			
 			// For a 200x100 texture this gives xval 2, xdashval 200*720/1280 = 112.5, ydashval
 			// 720/112.5 = 6.4 and zval 12.8, so at a screen width of 1280 the inset below comes

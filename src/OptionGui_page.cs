@@ -2,11 +2,12 @@
  * Cycles three option settings on the options screen. Clicking the object named controlss,
  * handside or gameType hides the current marker, advances the matching static index with
  * wrap-around and shows the next marker. The indices are static, so they survive scene loads.
- * "play" sets the Loading fields, then loads new_theme 1.
+ * "play" sets the Loading fields, then loads new_theme 1. A tap on ContinueGui while the options
+ * holder is up hides it and opens the game-mode page.
  */
 using UnityEngine;
 
-public class options_page : MonoBehaviour {
+public class OptionGui_page : MonoBehaviour {
 	RaycastHit hit = new RaycastHit();
 	Ray ray=new Ray();
 
@@ -23,7 +24,10 @@ public class options_page : MonoBehaviour {
 	public static int handNum=0;
 	public static int gameNum=0;
 	public GUISkin Customskin;
-		void Start () {
+	public GUITexture ContinueGui, BackGui;
+	public static OptionGui_page mee;
+	void Awake () { mee = this; }
+		public void Start () {
 		// Shows the markers for the stored choices, so a return to this screen shows the earlier
 		// picks.
 		controlsType[controlNum].SetActive(true);
@@ -34,6 +38,10 @@ public class options_page : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (Input.GetMouseButtonDown (0)) {
+			if(ContinueGui.GetScreenRect().Contains(Input.mousePosition) && MenuPage.mee.OptionsHolder.activeInHierarchy){
+				MenuPage.mee.OptionsHolder.SetActive(false);
+				MenuPage.mee.StartCoroutine("ShowGamemode");
+			}
 			ray=Camera.main.ScreenPointToRay(Input.mousePosition);
 			if(Physics.Raycast(ray,out hit)){
 				print (hit.transform.name+" :: ");
