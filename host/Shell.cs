@@ -203,6 +203,7 @@ public static class Shell
 			else if (text != null) Console.WriteLine("  GUIText: \"" + text.text + "\"");
 			else if (c is Rigidbody) Console.WriteLine("  Rigidbody: velocity " + ((Rigidbody)c).velocity);
 			else if (c is Renderer) Console.WriteLine("  Renderer: enabled " + ((Renderer)c).enabled + ", colour " + ((Renderer)c).material.color);
+			else if (c is WheelCollider) Console.WriteLine("  WheelCollider: motorTorque " + Text(((WheelCollider)c).motorTorque) + ", brakeTorque " + Text(((WheelCollider)c).brakeTorque) + ", steerAngle " + Text(((WheelCollider)c).steerAngle));
 			else if (c is Collider) Console.WriteLine("  " + c.GetType().Name + ": enabled " + ((Collider)c).enabled + (((Collider)c).isTrigger ? ", trigger" : ""));
 			else if (c is MonoBehaviour)
 			{

@@ -78,7 +78,7 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		static readonly HashSet<int> ignored = new HashSet<int>();
+		internal static readonly HashSet<int> ignored = new HashSet<int>();
 
 		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore)
 		{

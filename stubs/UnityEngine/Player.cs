@@ -34,6 +34,7 @@ namespace UnityEngine
 			Time.Reset();
 			Input.Reset();
 			GUI.labels.Clear();
+			Physics.ignored.Clear();
 			Application.loadedLevelName = string.Empty;
 		}
 
