@@ -3,6 +3,7 @@
  * where there are none) and the Up and Down keys, sets accelG, deAccelG, left_move and right_move.
  */
 using UnityEngine;
+using System.Collections.Generic;
 
 public class multitouch : MonoBehaviour {
 	public static multitouch mee;
@@ -26,12 +27,22 @@ public class multitouch : MonoBehaviour {
 		deAccelG = Input.GetKey(KeyCode.DownArrow);
 		left_move = false;
 		right_move = false;
+		foreach (Vector2 pos in Presses())
+			press(pos);
+	}
+
+	/// <summary>
+	/// The presses held this frame: the touches, or the mouse where there are none.
+	/// </summary>
+	public static List<Vector2> Presses () {
+		List<Vector2> held = new List<Vector2>();
 		foreach (Touch t in Input.touches) {
 			if (t.phase != TouchPhase.Ended && t.phase != TouchPhase.Canceled)
-				press(t.position);
+				held.Add(t.position);
 		}
 		if (Input.touches.Length == 0 && Input.GetMouseButton(0))
-			press(Input.mousePosition);
+			held.Add(Input.mousePosition);
+		return held;
 	}
 
 	void press (Vector2 pos) {

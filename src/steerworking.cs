@@ -21,12 +21,8 @@ public class steerworking : MonoBehaviour {
 	void Update () {
 		wheelBeingHeld = false;
 		wheelAngle = 0f;
-		foreach (Touch t in Input.touches) {
-			if (t.phase != TouchPhase.Ended && t.phase != TouchPhase.Canceled)
-				press(t.position);
-		}
-		if (Input.touches.Length == 0 && Input.GetMouseButton(0))
-			press(Input.mousePosition);
+		foreach (Vector2 pos in multitouch.Presses())
+			press(pos);
 	}
 
 	void press (Vector2 pos) {
