@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -17,6 +18,18 @@ public abstract class Harness : IDisposable
 		.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 		.Where(f => !f.IsLiteral && !f.IsInitOnly)
 		.Select(f => new KeyValuePair<FieldInfo, object>(f, Copy(f.GetValue(null)))).ToList();
+
+	// The config's fetched addresses point at a closed port of this machine, so that no test waits
+	// on a name lookup; the fetches fail at once, as with no network.
+	static readonly string resources = Offline();
+
+	static string Offline()
+	{
+		string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "res-" + Guid.NewGuid())).FullName;
+		string xml = File.ReadAllText(Path.Combine(Resources.folder, "allcomman.xml"));
+		File.WriteAllText(Path.Combine(dir, "allcomman.xml"), Regex.Replace(xml, @"<(XmlUrl|BackUpXmlUrl|\w*IconImage)>https?://[^/<]+", "<$1>http://127.0.0.1:9"));
+		return Resources.folder = dir;
+	}
 
 	readonly TextWriter console = Console.Out;
 	readonly StringWriter output = new StringWriter();

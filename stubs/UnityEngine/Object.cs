@@ -28,7 +28,7 @@ namespace UnityEngine
 		{
 			GameObject go = o as GameObject;
 			if (go != null) Player.DestroyTree(go);
-			else if (Alive(o)) { o.destroyed = true; Component c = o as Component; if (c != null) c.gameObject.components.Remove(c); }
+			else if (Alive(o)) { Component c = o as Component; if (c != null) c.gameObject.components.Remove(c); o.destroyed = true; }
 		}
 
 		public static void DontDestroyOnLoad(Object o)
