@@ -98,7 +98,7 @@ namespace UnityEngine
 	// A real fetch (http, https, file://) with a short timeout, done when it is made.
 	public sealed class WWW
 	{
-		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(3) };
+		static readonly HttpClient client = new HttpClient(new SocketsHttpHandler { ConnectTimeout = TimeSpan.FromSeconds(1) }) { Timeout = TimeSpan.FromSeconds(3) };
 		byte[] data = new byte[0];
 
 		public WWW(string url)
