@@ -208,7 +208,7 @@ public static class Scenes
 		for (int i = 0; i < 16; i++) look.carModels[i] = Model("model" + i, player.transform);
 		Fill(car, player.transform);
 		follow.target = player.transform;
-		Fill(follow, cam.transform, new Dictionary<string, Vector2>
+		Fill(follow, Obj("RaceHud").transform, new Dictionary<string, Vector2>
 		{
 			{ "PauseGui", new Vector2(0.9f, 0.88f) }, { "resumeGui", new Vector2(0.4f, 0.5f) }, { "menuGui", new Vector2(0.55f, 0.5f) },
 		});
