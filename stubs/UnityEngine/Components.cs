@@ -129,11 +129,10 @@ namespace UnityEngine
 	{
 		public Vector3 velocity, angularVelocity;
 		public bool isKinematic;
-		public float mass = 1;
 		// The height of the ground under a body that the host stands on a road (its resting contact).
 		internal float ground = float.NaN;
 
-		public void AddForce(Vector3 force) { velocity = velocity + force * (0.02f / mass); }
+		public void AddForce(Vector3 force) { velocity = velocity + force * 0.02f; }
 
 		internal void Move(float dt)
 		{

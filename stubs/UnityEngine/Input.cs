@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None, UpArrow, DownArrow, LeftArrow, RightArrow, PageUp, PageDown, Space, Escape, G, T }
+	public enum KeyCode { None, UpArrow, DownArrow, LeftArrow, RightArrow, PageUp, PageDown, G, T }
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
@@ -60,8 +60,6 @@ namespace UnityEngine
 				case "right": return KeyCode.RightArrow;
 				case "page up": return KeyCode.PageUp;
 				case "page down": return KeyCode.PageDown;
-				case "space": return KeyCode.Space;
-				case "escape": return KeyCode.Escape;
 			}
 			return (KeyCode)Enum.Parse(typeof(KeyCode), name, true);
 		}
@@ -69,7 +67,6 @@ namespace UnityEngine
 		public static Vector3 mousePosition { get { return mouseAt; } }
 		public static Vector3 acceleration { get { return tilt; } }
 		public static Touch[] touches { get { return touchList; } }
-		public static int touchCount { get { return touchList.Length; } }
 
 		public static bool GetMouseButton(int button) { return button == 0 && mouse; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && mouse && !mouseWas; }
@@ -78,9 +75,7 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key) && !keysWere.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return !keys.Contains(key) && keysWere.Contains(key); }
-		public static bool GetKey(string name) { return GetKey(Code(name)); }
 		public static bool GetKeyDown(string name) { return GetKeyDown(Code(name)); }
-		public static bool GetKeyUp(string name) { return GetKeyUp(Code(name)); }
 	}
 
 	public static class Time

@@ -39,7 +39,7 @@ namespace UnityEngine
 
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 
-		public static Object FindObjectOfType(Type type)
+		internal static Object FindObjectOfType(Type type)
 		{
 			foreach (GameObject go in Player.objects.ToArray())
 				if (go.activeInHierarchy)
@@ -166,10 +166,8 @@ namespace UnityEngine
 		public Renderer renderer { get { return gameObject.renderer; } }
 
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return gameObject.GetComponentsInChildren<T>(); }
 		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
 	}
 
 	public class Behaviour : Component
@@ -193,17 +191,10 @@ namespace UnityEngine
 		internal bool awoken, started;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Player.Start(this, routine); }
-		public Coroutine StartCoroutine(string methodName)
-		{
-			Coroutine c = Player.Start(this, (IEnumerator)Player.Call(this, methodName));
-			if (c != null) c.method = methodName;
-			return c;
-		}
-		public void StopCoroutine(string methodName) { Player.Stop(this, methodName); }
+		public Coroutine StartCoroutine(string methodName) { return Player.Start(this, (IEnumerator)Player.Call(this, methodName)); }
 
 		public void Invoke(string methodName, float time) { Player.invokes.Add(new Player.Pending { owner = this, method = methodName, at = Time.time + time }); }
 		public void CancelInvoke(string methodName) { Player.invokes.RemoveAll(p => p.owner == this && p.method == methodName); }
-		public void CancelInvoke() { Player.invokes.RemoveAll(p => p.owner == this); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}
@@ -256,7 +247,6 @@ namespace UnityEngine
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
 		internal object wait;
-		internal string method;
 		internal bool done;
 	}
 

@@ -157,11 +157,6 @@ namespace UnityEngine
 			return co;
 		}
 
-		internal static void Stop(MonoBehaviour owner, string method)
-		{
-			coroutines.ForEach(co => { if (co.owner == owner && co.method == method) co.done = true; });
-		}
-
 		static bool Ready(object wait)
 		{
 			if (wait is WaitForSeconds) return Time.time >= ((WaitForSeconds)wait).seconds - 0.0001f;
