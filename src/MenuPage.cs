@@ -129,6 +129,7 @@ public class MenuPage : MonoBehaviour {
 		if(PlayerPrefs.GetString(gameEnum.car12) == "true"){carPaint.IsVehiclesBuyed[12] = 1;}
 		if(PlayerPrefs.GetString(gameEnum.car13) == "true"){carPaint.IsVehiclesBuyed[13] = 1;}
 		if(PlayerPrefs.GetString(gameEnum.car14) == "true"){carPaint.IsVehiclesBuyed[14] = 1;}
+		if(PlayerPrefs.GetString(gameEnum.car15) == "true"){carPaint.IsVehiclesBuyed[15] = 1;}
 
 		if(PlayerPrefs.GetString(gameEnum.Paint0) == "true"){carPaint.IsColorBuyed[0] = 1;}
 		if(PlayerPrefs.GetString(gameEnum.Paint1) == "true"){carPaint.IsColorBuyed[1] = 1;}

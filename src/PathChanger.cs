@@ -1,8 +1,8 @@
 /*
  * Builds the track ahead as the player passes triggers. Each hit picks a path piece index, moves
  * that piece to the current reference point's x, and makes the piece's trigger and reference point
- * the current ones. Every trigger instance shares that state through static fields. Update eases
- * the follow camera toward a framing chosen by the last piece number.
+ * the current ones. Every trigger instance shares that state through static fields. The current
+ * trigger's Update eases the follow camera toward a framing chosen by the last piece number.
  */
 using UnityEngine;
 
@@ -69,6 +69,10 @@ public class PathChanger : MonoBehaviour {
 	
 	void Update () {
 
+		// Only the current trigger eases the shared camera, so the rate holds however many
+		// triggers there are.
+		if(gameObject!=CurrentCurveTrigger)
+			return;
 		
 			// Pieces 4 and 5 move the look-at y toward -86.63 and the offset y toward 5.6 at rate
 			// 0.2; every other piece moves them toward -180 and 8.1 at the slower rate 0.1.

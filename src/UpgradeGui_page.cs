@@ -406,7 +406,7 @@ public class UpgradeGui_page : carPaint
 					AvailMoneystr=MenuPage.TotalCoins+"$";
 					
 					
-					// Marks the car as owned in PlayerPrefs; only indices 0-14 have a key here.
+					// Marks the car as owned in PlayerPrefs, one key for each of the 16 cars.
 					if(CarCount==0)
 					{
 						PlayerPrefs.SetString(gameEnum.car0,"true");
@@ -474,6 +474,10 @@ public class UpgradeGui_page : carPaint
 					if(CarCount==14)
 					{
 						PlayerPrefs.SetString(gameEnum.car14,"true");
+					}
+					if(CarCount==15)
+					{
+						PlayerPrefs.SetString(gameEnum.car15,"true");
 					}
 					// popupshowing blocks every other tap until the popup is closed.
 					unlockpopUp.SetActive(true);

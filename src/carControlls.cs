@@ -446,11 +446,12 @@ public class carControlls : MonoBehaviour
 
 	private void SteeringControls()
 	{
-		// Steering only works inside z ∈ [-6, 6]. Outside that range, lateral velocity is zeroed.
-		bool flag = base.gameObject.transform.position.z <= 6f;
+		// Steering works inside z ∈ [-6, 6]; past either edge it only steers back, and steering
+		// further out zeroes lateral velocity.
+		bool flag = base.gameObject.transform.position.z <= 6f || steerworking.wheelAngle < 0f;
 		if (flag)
 		{
-			bool flag2 = base.gameObject.transform.position.z >= -6f;
+			bool flag2 = base.gameObject.transform.position.z >= -6f || steerworking.wheelAngle > 0f;
 			if (flag2)
 			{
 				// A wheel angle of 3.5 gives a lateral speed of 1.

@@ -40,6 +40,8 @@ public class gameEnum : MonoBehaviour
 
 	public static string car14 = "myCar15";
 
+	public static string car15 = "myCar16";
+
 	public static string Paint0 = "paint0";
 
 	public static string Paint1 = "paint1";

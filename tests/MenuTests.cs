@@ -101,6 +101,15 @@ public class MenuTests : Harness
 		Run("wait 1");
 		Assert.Equal(1, carPaint.IsVehiclesBuyed[1]);
 		Assert.Equal(3000, MenuPage.TotalCoins);
+		// The last car, too.
+		PlayerPrefs.SetInt(gameEnum.TotalCoins, 61000);
+		ToGarage();
+		for (int i = 1; i < 16; i++) Run("tap UpgradeNext", "wait 1.4");
+		Run("tap UpgradeBUy");
+		Boot();
+		Run("wait 1");
+		Assert.Equal(1, carPaint.IsVehiclesBuyed[15]);
+		Assert.Equal(1000, MenuPage.TotalCoins);
 	}
 
 	[Fact]

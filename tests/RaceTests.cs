@@ -47,6 +47,11 @@ public class RaceTests : Harness
 		z = At("Player").z;
 		Run(left.Split('|'));
 		Assert.True(At("Player").z > z + 1);
+		// Driven to the left edge, the car still steers back.
+		for (int i = 0; i < 3; i++) Run(left.Split('|'));
+		z = At("Player").z;
+		Run(right.Split('|'));
+		Assert.True(At("Player").z < z - 1);
 	}
 
 	[Fact]
@@ -137,11 +142,13 @@ public class RaceTests : Harness
 	{
 		Boot("MainGame");
 		Run("wait 0.5");
+		// A clock long enough for the camera's slow easing to settle each time.
+		camfollow.countDownSeconds = 600;
 		float y = camfollow.mee.camlookAt.y;
 		for (int i = 0; i < 3; i++)
 		{
 			float end = PathChanger.mainRef_arj.transform.position.x;
-			Run("hit Player " + PathChanger.CurrentCurveTrigger.name, "wait 10");
+			Run("hit Player " + PathChanger.CurrentCurveTrigger.name, "wait 80");
 			Assert.Equal(end, PathChanger.newCurve.transform.position.x);
 			Assert.Equal(PathChanger.newCurve.transform, PathChanger.CurrentCurveTrigger.transform.parent);
 			bool framed = PathChanger.newCurveName == 4 || PathChanger.newCurveName == 5;
