@@ -412,11 +412,9 @@ public class carControlls : MonoBehaviour
 		// of 0.5 gives a lateral speed of -20. Downward velocity is a constant -2.
 		base.rigidbody.velocity = new Vector3(carControlls.speed, -2f, -this.tiltAngleZ * this.tiltamount);
 		// Tilt within ±0.05 counts as straight, so small hand tremor does not turn the car.
-		bool flag = this.tiltAngleZ >= 0.05f;
-		if (flag)
+		if (this.tiltAngleZ >= 0.05f)
 		{
-			bool flag2 = this.tiltAngleZ > 1.5f;
-			if (flag2)
+			if (this.tiltAngleZ > 1.5f)
 			{
 				Soundskid();
 			}
@@ -425,11 +423,9 @@ public class carControlls : MonoBehaviour
 		}
 		else
 		{
-			bool flag3 = this.tiltAngleZ <= -0.05f;
-			if (flag3)
+			if (this.tiltAngleZ <= -0.05f)
 			{
-				bool flag4 = this.tiltAngleZ < -1.5f;
-				if (flag4)
+				if (this.tiltAngleZ < -1.5f)
 				{
 					Soundskid();
 				}
@@ -448,20 +444,16 @@ public class carControlls : MonoBehaviour
 	{
 		// Steering works inside z ∈ [-6, 6]; past either edge it only steers back, and steering
 		// further out zeroes lateral velocity.
-		bool flag = base.gameObject.transform.position.z <= 6f || steerworking.wheelAngle < 0f;
-		if (flag)
+		if (base.gameObject.transform.position.z <= 6f || steerworking.wheelAngle < 0f)
 		{
-			bool flag2 = base.gameObject.transform.position.z >= -6f || steerworking.wheelAngle > 0f;
-			if (flag2)
+			if (base.gameObject.transform.position.z >= -6f || steerworking.wheelAngle > 0f)
 			{
 				// A wheel angle of 3.5 gives a lateral speed of 1.
 				base.rigidbody.velocity = new Vector3(carControlls.speed, -2f, steerworking.wheelAngle / 3.5f);
 				this.tiltAngleZ = steerworking.wheelAngle;
-				bool flag3 = this.tiltAngleZ >= 0.06;
-				if (flag3)
+				if (this.tiltAngleZ >= 0.06)
 				{
-					bool flag4 = this.tiltAngleZ > 1.5f;
-					if (flag4)
+					if (this.tiltAngleZ > 1.5f)
 					{
 						Soundskid();
 					}
@@ -469,11 +461,9 @@ public class carControlls : MonoBehaviour
 				}
 				else
 				{
-					bool flag5 = this.tiltAngleZ <= -0.06f;
-					if (flag5)
+					if (this.tiltAngleZ <= -0.06f)
 					{
-						bool flag6 = this.tiltAngleZ < -1.5f;
-						if (flag6)
+						if (this.tiltAngleZ < -1.5f)
 						{
 							Soundskid();
 						}
@@ -492,15 +482,13 @@ public class carControlls : MonoBehaviour
 
 	private void ArrowControls()
 	{
-		bool rightMove = multitouch.mee.right_move;
-		if (rightMove)
+		if (multitouch.mee.right_move)
 		{
 			this.rotateVehicleRight();
 		}
 		else
 		{
-			bool leftMove = multitouch.mee.left_move;
-			if (leftMove)
+			if (multitouch.mee.left_move)
 			{
 				this.rotateVehicleLeft();
 			}
@@ -509,15 +497,12 @@ public class carControlls : MonoBehaviour
 				this.rotateVehicleStraight();
 			}
 		}
-		bool rightMove2 = multitouch.mee.right_move;
-		if (rightMove2)
+		if (multitouch.mee.right_move)
 		{
 			// The arrow controls clamp to z ∈ [-5.1, 5], which is tighter than the wheel's ±6.
-			bool flag = base.gameObject.transform.position.z >= -5.1f;
-			if (flag)
+			if (base.gameObject.transform.position.z >= -5.1f)
 			{
-				bool flag2 = this.tiltAngleZ > 1.5f || this.tiltAngleZ < -1.5f;
-				if (flag2)
+				if (this.tiltAngleZ > 1.5f || this.tiltAngleZ < -1.5f)
 				{
 					Soundskid();
 				}
@@ -530,11 +515,9 @@ public class carControlls : MonoBehaviour
 		}
 		else
 		{
-			bool leftMove2 = multitouch.mee.left_move;
-			if (leftMove2)
+			if (multitouch.mee.left_move)
 			{
-				bool flag3 = base.gameObject.transform.position.z <= 5f;
-				if (flag3)
+				if (base.gameObject.transform.position.z <= 5f)
 				{
 					base.rigidbody.velocity = new Vector3(carControlls.speed, -2f, 8f);
 				}
@@ -582,46 +565,38 @@ public class carControlls : MonoBehaviour
 		// after 2 s, keeps each mark to one difficulty step.
 		if (camfollow.displaySeconds == 20 || camfollow.displaySeconds == 40 || camfollow.displaySeconds == 59)
 		{
-			bool runonce = this.runonce && !carControlls.BoosterIs;
-			if (runonce)
+			if (this.runonce && !carControlls.BoosterIs)
 			{
 				this.runonce = false;
 				// Boost speed goes up by 10 per step until it reaches 120. The enemy spawn
 				// interval shrinks by 0.1, but only while it is above 0.3.
-				bool flag = this.acualBoostSpeed < 120f;
-				if (flag)
+				if (this.acualBoostSpeed < 120f)
 				{
 					this.boostSpeed += 10f;
 					this.acualBoostSpeed += 10f;
 				}
 				StartCoroutine(this.runOnceTime());
-				bool flag2 = enemycars.mee.timeIntrevalOnAccArj > 0.3f;
-				if (flag2)
+				if (enemycars.mee.timeIntrevalOnAccArj > 0.3f)
 				{
 					print("dec");
 					enemycars.mee.timeIntrevalOnAccArj -= 0.1f;
 				}
 			}
 		}
-		bool flag3 = this.controls;
-		if (flag3)
+		if (this.controls)
 		{
 			// Distance adds velocity.x/1000 each frame and is shown rounded to one decimal.
 			this.gg += base.rigidbody.velocity.x / 1000f;
 		}
-		this.LevelDistance = (float)Math.Round((double)this.gg, 1);
-		float distPerSec = (float)Math.Round((double)base.rigidbody.velocity.x, 0);
+		this.LevelDistance = (float)Math.Round(this.gg, 1);
 		AllPaths.mee.sppedtext.text = string.Empty;
 		AllPaths.mee.oboxx2.fontSize=Screen.width/35;
 		AllPaths.mee.oboxx2.text = this.levelScore.ToString() + "$";
 		AllPaths.mee.oboxx.fontSize=Screen.width/35;
 		AllPaths.mee.oboxx.text = this.LevelDistance.ToString() + "kms";
-		bool flag4 = Application.platform == RuntimePlatform.Android;
-			bool flag5 = flag4;
-			if (flag5)
+			if (Application.platform == RuntimePlatform.Android)
 			{
-				bool flag6 = OptionGui_page.controlNum == 0;
-				if (flag6)
+				if (OptionGui_page.controlNum == 0)
 				{
 					this.AccelorometerControls();
 				}
@@ -629,15 +604,13 @@ public class carControlls : MonoBehaviour
 				{
 					// Steering mode does nothing until the wheel is held, so the car keeps its
 					// last velocity.
-					bool flag7 = steerworking.mee.wheelBeingHeld && OptionGui_page.controlNum == 1;
-					if (flag7)
+					if (steerworking.mee.wheelBeingHeld && OptionGui_page.controlNum == 1)
 					{
 						this.SteeringControls();
 					}
 					else
 					{
-						bool flag8 = OptionGui_page.controlNum == 2;
-						if (flag8)
+						if (OptionGui_page.controlNum == 2)
 						{
 							this.ArrowControls();
 						}
@@ -646,23 +619,19 @@ public class carControlls : MonoBehaviour
 			}
 			else
 			{
-				bool keyUp = Input.GetKeyUp(KeyCode.RightArrow);
-				if (keyUp)
+				if (Input.GetKeyUp(KeyCode.RightArrow))
 				{
 					this.ReleasedButtonIs = "Right";
 					this.rotateVehicleStraight();
 				}
-				bool keyUp2 = Input.GetKeyUp(KeyCode.LeftArrow);
-				if (keyUp2)
+				if (Input.GetKeyUp(KeyCode.LeftArrow))
 				{
 					this.ReleasedButtonIs = "Left";
 					this.rotateVehicleStraight();
 				}
-				bool key = Input.GetKey(KeyCode.RightArrow);
-				if (key)
+				if (Input.GetKey(KeyCode.RightArrow))
 				{
-					bool flag9 = base.gameObject.transform.position.z >= -5.1f;
-					if (flag9)
+					if (base.gameObject.transform.position.z >= -5.1f)
 					{
 						base.rigidbody.velocity = new Vector3(carControlls.speed, -2f, -8f);
 						this.rotateVehicleRight();
@@ -675,11 +644,9 @@ public class carControlls : MonoBehaviour
 				}
 				else
 				{
-					bool key2 = Input.GetKey(KeyCode.LeftArrow);
-					if (key2)
+					if (Input.GetKey(KeyCode.LeftArrow))
 					{
-						bool flag10 = base.gameObject.transform.position.z <= 5f;
-						if (flag10)
+						if (base.gameObject.transform.position.z <= 5f)
 						{
 							base.rigidbody.velocity = new Vector3(carControlls.speed, -2f, 8f);
 							this.rotateVehicleLeft();
@@ -695,40 +662,34 @@ public class carControlls : MonoBehaviour
 						base.rigidbody.velocity = new Vector3(carControlls.speed, -2f, 0f);
 					}
 				}
-				bool keyDown = Input.GetKeyDown(KeyCode.UpArrow);
-				if (keyDown)
+				if (Input.GetKeyDown(KeyCode.UpArrow))
 				{
 					carControlls.AccelwithUP = true;
 				}
 				else
 				{
-					bool keyDown2 = Input.GetKeyDown(KeyCode.DownArrow);
-					if (keyDown2)
+					if (Input.GetKeyDown(KeyCode.DownArrow))
 					{
 						this.DccelWithDown = true;
 					}
 				}
 			}
-			bool flag11 = multitouch.accelG && this.controls;
-			if (flag11)
+			if (multitouch.accelG && this.controls)
 			{
 				carControlls.firstRun = false;
-				bool flag12 = this.slowdownSpeedAfterBooster;
-				if (flag12)
+				if (this.slowdownSpeedAfterBooster)
 				{
 					// Post-booster slowdown takes priority over normal acceleration until speed
 					// falls under boostSpeed.
 					carControlls.speed -= 0.8f;
-					bool flag13 = carControlls.speed < this.boostSpeed;
-					if (flag13)
+					if (carControlls.speed < this.boostSpeed)
 					{
 						this.slowdownSpeedAfterBooster = false;
 					}
 				}
 				else
 				{
-					bool isBoosterIs = carControlls.BoosterIs;
-					if (isBoosterIs)
+					if (carControlls.BoosterIs)
 					{
 						carControlls.speed += 1f;
 					}
@@ -736,28 +697,24 @@ public class carControlls : MonoBehaviour
 					{
 						carControlls.speed += 0.09f;
 					}
-					bool flag14 = this.boostSpeed < carControlls.speed;
-					if (flag14)
+					if (this.boostSpeed < carControlls.speed)
 					{
 						carControlls.speed = this.boostSpeed;
 					}
 				}
 				carControlls.EnemyCarSpeed += 0.1f;
 				// The enemy-speed cap is skipped during a boost, so enemy speed can keep rising.
-				bool flag15 = this.enemyCarSpeedArray[0] < carControlls.EnemyCarSpeed && !carControlls.BoosterIs;
-				if (flag15)
+				if (this.enemyCarSpeedArray[0] < carControlls.EnemyCarSpeed && !carControlls.BoosterIs)
 				{
-					carControlls.EnemyCarSpeed = (float)this.enemyCarSpeedArray[0];
+					carControlls.EnemyCarSpeed = this.enemyCarSpeedArray[0];
 				}
 				// A force is added only while actual velocity is at or below boostSpeed. The
 				// static speed value is not applied to the rigidbody directly.
-				bool flag16 = base.rigidbody.velocity.x <= this.boostSpeed;
-				if (flag16)
+				if (base.rigidbody.velocity.x <= this.boostSpeed)
 				{
 					base.rigidbody.AddForce(new Vector3(this.boostSpeed, 2f, 0f));
 				}
-				bool aCCELwithUP = carControlls.AccelwithUP;
-				if (aCCELwithUP)
+				if (carControlls.AccelwithUP)
 				{
 					StartCoroutine("ShowAccel");
 					this.temForward = base.transform.rotation.eulerAngles;
@@ -767,28 +724,23 @@ public class carControlls : MonoBehaviour
 			}
 			else
 			{
-				bool flag17 = this.controls;
-				if (flag17)
+				if (this.controls)
 				{
-					bool deAccelG = multitouch.deAccelG;
-					if (deAccelG)
+					if (multitouch.deAccelG)
 					{
 						carControlls.speed -= 0.5f;
 						// Braking never takes speed below 5.
-						bool flag19 = 5f > carControlls.speed;
-						if (flag19)
+						if (5f > carControlls.speed)
 						{
 							carControlls.speed = 5f;
 						}
-						bool flag20 = base.rigidbody.velocity.x <= 5f;
-						if (flag20)
+						if (base.rigidbody.velocity.x <= 5f)
 						{
 							carControlls.speed = 5f;
-							carControlls.EnemyCarSpeed = (float)this.enemyCarSpeedArray[1];
+							carControlls.EnemyCarSpeed = this.enemyCarSpeedArray[1];
 							base.rigidbody.AddForce(new Vector3(this.normalSpeed, 2f, 0f));
 						}
-						bool dccelWithDown = this.DccelWithDown;
-						if (dccelWithDown)
+						if (this.DccelWithDown)
 						{
 							StartCoroutine("StopBrakeEffect");
 							this.temForward = base.transform.rotation.eulerAngles;
@@ -801,24 +753,21 @@ public class carControlls : MonoBehaviour
 						carControlls.speed -= 0.1f;
 						// When coasting, speed falls by 0.1 per frame but never goes below
 						// normalSpeed.
-						bool flag21 = this.normalSpeed > carControlls.speed;
-						if (flag21)
+						if (this.normalSpeed > carControlls.speed)
 						{
 							carControlls.speed = this.normalSpeed;
 						}
-						bool flag22 = base.rigidbody.velocity.x <= this.normalSpeed;
-						if (flag22)
+						if (base.rigidbody.velocity.x <= this.normalSpeed)
 						{
 							carControlls.speed = this.normalSpeed;
-							carControlls.EnemyCarSpeed = (float)this.enemyCarSpeedArray[1];
+							carControlls.EnemyCarSpeed = this.enemyCarSpeedArray[1];
 							base.rigidbody.AddForce(new Vector3(this.normalSpeed, 2f, 0f));
 						}
 					}
 					carControlls.EnemyCarSpeed -= 1f;
-					bool flag23 = (float)this.enemyCarSpeedArray[1] > carControlls.EnemyCarSpeed;
-					if (flag23)
+					if (this.enemyCarSpeedArray[1] > carControlls.EnemyCarSpeed)
 					{
-						carControlls.EnemyCarSpeed = (float)this.enemyCarSpeedArray[1];
+						carControlls.EnemyCarSpeed = this.enemyCarSpeedArray[1];
 					}
 				}
 				else
@@ -830,15 +779,12 @@ public class carControlls : MonoBehaviour
 			}
 			// After an arrow key is released, yaw is eased back toward 90 by 0.8° per frame, and
 			// then ReleasedButtonIs returns to "Null".
-			bool flag24 = this.ReleasedButtonIs != "Null";
-			if (flag24)
+			if (this.ReleasedButtonIs != "Null")
 			{
-				bool flag25 = this.ReleasedButtonIs == "Right";
-				if (flag25)
+				if (this.ReleasedButtonIs == "Right")
 				{
 					this.temp = base.transform.rotation.eulerAngles;
-					bool flag26 = this.temp.y >= 90f;
-					if (flag26)
+					if (this.temp.y >= 90f)
 					{
 						this.temp.y -= 0.8f;
 						this.temp.z -= 0.4f;
@@ -849,12 +795,10 @@ public class carControlls : MonoBehaviour
 						this.ReleasedButtonIs = "Null";
 					}
 				}
-				bool flag27 = this.ReleasedButtonIs == "Left";
-				if (flag27)
+				if (this.ReleasedButtonIs == "Left")
 				{
 					this.temp = base.transform.rotation.eulerAngles;
-					bool flag28 = this.temp.y <= 90f;
-					if (flag28)
+					if (this.temp.y <= 90f)
 					{
 						this.temp.y += 0.8f;
 						this.temp.z += 0.4f;
@@ -871,8 +815,7 @@ public class carControlls : MonoBehaviour
 
 	private void Soundskid()
 	{
-		bool flag = !skidobj.GetComponent<AudioSource>().isPlaying;
-		if (flag)
+		if (!skidobj.GetComponent<AudioSource>().isPlaying)
 		{
 			skidobj.GetComponent<AudioSource>().clip = this.skidsound;
 			skidobj.GetComponent<AudioSource>().PlayOneShot(this.skidsound);
