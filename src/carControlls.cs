@@ -99,7 +99,7 @@ public class carControlls : MonoBehaviour
 	private Rect temppos;
 
 
-	GameObject aa100;
+	GameObject bonusPopup;
 
 	GUITexture a250;
 
@@ -111,7 +111,7 @@ public class carControlls : MonoBehaviour
 
 	private bool runonce = true;
 
-	private float gg;
+	private float distanceCovered;
 
 	private float acualBoostSpeed;
 
@@ -150,7 +150,7 @@ public class carControlls : MonoBehaviour
 		print(" shake  : ");
 		// Runs when the score popup finishes rising, then moves it to three times its current
 		// inset y after a half-second delay.
-		iTween.MoveTo(aa100.gameObject,iTween.Hash("y",aa100.gameObject.guiTexture.pixelInset.y*3,"time",0.5f,"delay",0.5f));
+		iTween.MoveTo(bonusPopup.gameObject,iTween.Hash("y",bonusPopup.gameObject.guiTexture.pixelInset.y*3,"time",0.5f,"delay",0.5f));
 	}
 
 
@@ -194,9 +194,9 @@ public class carControlls : MonoBehaviour
             camfollow.mee.aireffect.SetActive(true);
 			// Other boosters are raised 30 units so they cannot be picked up again. boosterdisable
 			// lowers them by the same amount 17 s later (8 + 2.5 + 6.5).
-			foreach(GameObject fooObj in GameObject.FindGameObjectsWithTag("Boosterr"))
+			foreach(GameObject booster in GameObject.FindGameObjectsWithTag("Boosterr"))
 		 {
-				fooObj.gameObject.transform.position = new Vector3 (fooObj.gameObject.transform.position.x, fooObj.gameObject.transform.position.y + 30f, fooObj.gameObject.transform.position.z);
+				booster.gameObject.transform.position = new Vector3 (booster.gameObject.transform.position.x, booster.gameObject.transform.position.y + 30f, booster.gameObject.transform.position.z);
 				
 		 }
             
@@ -299,9 +299,9 @@ public class carControlls : MonoBehaviour
 		this.normalSpeed = 35f;
 		yield return new WaitForSeconds(6.5f);
 		
-		foreach(GameObject fooObj in GameObject.FindGameObjectsWithTag("Boosterr"))
+		foreach(GameObject booster in GameObject.FindGameObjectsWithTag("Boosterr"))
 		{
-			fooObj.gameObject.transform.position = new Vector3 (fooObj.gameObject.transform.position.x, fooObj.gameObject.transform.position.y - 30f, fooObj.gameObject.transform.position.z);
+			booster.gameObject.transform.position = new Vector3 (booster.gameObject.transform.position.x, booster.gameObject.transform.position.y - 30f, booster.gameObject.transform.position.z);
 			
 		}
 	}
@@ -311,12 +311,12 @@ public class carControlls : MonoBehaviour
 	/// gives 500 and a distance of 6 gives 1000. Passes beyond 14, coins, boosted passes and passes
 	/// after a crash score nothing.
 	/// </summary>
-	private IEnumerator BonusCoins(Collider aa)
+	private IEnumerator BonusCoins(Collider obj)
 	{
 		yield return new WaitForSeconds(0.3f);
 		float DistanceIs;
-		DistanceIs = Vector3.Distance(transform.position, aa.gameObject.transform.position);
-		if (!BoosterIs && this.controls && DistanceIs <= 14f && aa.gameObject.tag != "Coinss")
+		DistanceIs = Vector3.Distance(transform.position, obj.gameObject.transform.position);
+		if (!BoosterIs && this.controls && DistanceIs <= 14f && obj.gameObject.tag != "Coinss")
 		{
 			this.BonusScore = 100;
 			if (DistanceIs <= 10f)
@@ -336,16 +336,16 @@ public class carControlls : MonoBehaviour
 			this.levelScore += this.BonusScore;
 			// The popup object is found by name, so objects named a100, a250, a500 and a1000 must
 			// exist in the scene.
-			aa100 = GameObject.Find("a" +BonusScore);
+			bonusPopup = GameObject.Find("a" +BonusScore);
 
-			print("coming pointss"+BonusScore);  aa100.gameObject.guiTexture.pixelInset = new Rect(Screen.width /2, Screen.height / 200, Screen.width/10, Screen.height/20);
-        temppos=aa100.gameObject.guiTexture.pixelInset;
-           iTween.MoveTo(aa100.gameObject,iTween.Hash("y",0.5f,"time",0.5f,"delay",0.00f,"onComplete","ShakeComplete","onCompleteTarget",gameObject));
+			print("coming pointss"+BonusScore);  bonusPopup.gameObject.guiTexture.pixelInset = new Rect(Screen.width /2, Screen.height / 200, Screen.width/10, Screen.height/20);
+        temppos=bonusPopup.gameObject.guiTexture.pixelInset;
+           iTween.MoveTo(bonusPopup.gameObject,iTween.Hash("y",0.5f,"time",0.5f,"delay",0.00f,"onComplete","ShakeComplete","onCompleteTarget",gameObject));
 
 			}
 		yield return new WaitForSeconds (2f);
 		// Every object handled here is reactivated 2 s later, whether or not it scored.
-		aa.gameObject.SetActive(true);
+		obj.gameObject.SetActive(true);
 		yield break;
 	}
 
@@ -586,9 +586,9 @@ public class carControlls : MonoBehaviour
 		if (this.controls)
 		{
 			// Distance adds velocity.x/1000 each frame and is shown rounded to one decimal.
-			this.gg += base.rigidbody.velocity.x / 1000f;
+			this.distanceCovered += base.rigidbody.velocity.x / 1000f;
 		}
-		this.LevelDistance = (float)Math.Round(this.gg, 1);
+		this.LevelDistance = (float)Math.Round(this.distanceCovered, 1);
 		AllPaths.mee.sppedtext.text = string.Empty;
 		AllPaths.mee.oboxx2.fontSize=Screen.width/35;
 		AllPaths.mee.oboxx2.text = this.levelScore.ToString() + "$";
