@@ -178,7 +178,7 @@ public class TryagainGui_page : MonoBehaviour
 
 
 			float distanceBonus = carControlls.mee.LevelDistance * 10;
-			float overtakesBonus = (float)carControlls.mee.CloseOverTakes * 50;
+			float overtakesBonus = carControlls.mee.CloseOverTakes * 50;
 
 			float timeBonus = (camfollow.displayMinutes * 60 + camfollow.displaySeconds) * 10;
 

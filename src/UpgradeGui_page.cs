@@ -168,7 +168,7 @@ public class UpgradeGui_page : carPaint
 		{
 			for(int j=0;j<=2;j++)
 			{
-				Tiles[count].pixelInset=new Rect(j*((float)Screen.width/13),-i*((float)Screen.height/6.8f),Screen.width/17,Screen.width/17);
+				Tiles[count].pixelInset=new Rect(j*((float)Screen.width/13),-i*(Screen.height/6.8f),Screen.width/17,Screen.width/17);
 				// count is a field and is not reset, so this loop assumes Start runs once per
 				// instance.
 				count++;
@@ -309,16 +309,16 @@ public class UpgradeGui_page : carPaint
 		if(!showOngui)
 			return;
 		
-		GUI.Label(new Rect((float)(Screen.width/13),Screen.height/1.22f,(float)(Screen.width/38),(float)(Screen.width/38)),VehicleName[carNumm],guiStyle);
-		GUI.Label(new Rect((float)Screen.width/6,Screen.height/1.1f,(float)(Screen.width/38),(float)(Screen.width/38)),"Speed :"+VehicleSpeeds[carNumm]+"km/hr",guiStyle2);
-		GUI.Label(new Rect((float)Screen.width/3,Screen.height/1.1f,(float)(Screen.width/38),(float)(Screen.width/38)),"Power :"+VehiclePower[carNumm]+" bhp",guiStyle2);
-		GUI.Label(new Rect((float)Screen.width/2,Screen.height/1.1f,(float)(Screen.width/38),(float)(Screen.width/38)),"Weight :"+VehicleWeight[carNumm]+" lbs",guiStyle2);
+		GUI.Label(new Rect(Screen.width/13,Screen.height/1.22f,Screen.width/38,Screen.width/38),VehicleName[carNumm],guiStyle);
+		GUI.Label(new Rect((float)Screen.width/6,Screen.height/1.1f,Screen.width/38,Screen.width/38),"Speed :"+VehicleSpeeds[carNumm]+"km/hr",guiStyle2);
+		GUI.Label(new Rect((float)Screen.width/3,Screen.height/1.1f,Screen.width/38,Screen.width/38),"Power :"+VehiclePower[carNumm]+" bhp",guiStyle2);
+		GUI.Label(new Rect((float)Screen.width/2,Screen.height/1.1f,Screen.width/38,Screen.width/38),"Weight :"+VehicleWeight[carNumm]+" lbs",guiStyle2);
 		
-		GUI.Label(new Rect((float)Screen.width/1.28f,Screen.height/5.2f,(float)(Screen.width/20),(float)(Screen.width/20)),AvailMoneystr,guiStyle3);
+		GUI.Label(new Rect(Screen.width/1.28f,Screen.height/5.2f,Screen.width/20,Screen.width/20),AvailMoneystr,guiStyle3);
 		
 		// The price label appears only while the shown car is still locked.
 		if(IsVehiclesBuyed[CarCount]==0)
-		GUI.Label(new Rect((float)Screen.width/2.5f,Screen.height/1.4f,(float)(Screen.width/20),(float)(Screen.width/20)),costMoneystr,guiStyle);
+		GUI.Label(new Rect(Screen.width/2.5f,Screen.height/1.4f,Screen.width/20,Screen.width/20),costMoneystr,guiStyle);
 	}
 	
 	
